@@ -155,10 +155,10 @@ namespace Sage.MINOVIO.AatrixIntegration
 				case eHistoryFilter.Payroll:
 					filter = "Payroll";
 					break;
-				case eHistoryFilter.Job1099:
+				case eHistoryFilter.l099:
 					filter = "1099";
 					break;
-				case eHistoryFilter.JobHR:
+				case eHistoryFilter.HR:
 					filter = "HR";
 					break;
 				default:

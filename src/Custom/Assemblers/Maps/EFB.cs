@@ -1,6 +1,3 @@
-using Sage.CA.SBS.AATRIX.Interop;
-using Sage.CA.SBS.AATRIX;
-using BCE;
 
 
 namespace Sage.MINOVIO.AatrixIntegration.Assemblers

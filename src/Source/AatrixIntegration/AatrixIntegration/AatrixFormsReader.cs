@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Sage.LS1.Logging;
 
 namespace Sage.MINOVIO.AatrixIntegration
 {

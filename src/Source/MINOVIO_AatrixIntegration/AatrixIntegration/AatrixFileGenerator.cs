@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Sage.MINOVIO.AatrixIntegration.AUF_Records;
-using Sage.AOF;
 
 namespace AatrixUtility
 {

@@ -39,5 +39,29 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
             Assert.Equal("RCP\t123-45-6789" + new string('\t', 22),
                          Assembler.GenerateRecordFile(Assembler.eRecordType.RCP, recipient));
         }
+
+        [Fact]
+        public void FringeBenefitLine()
+        {
+            CFBMap benefit = new CFBMap();
+            benefit.SetData(eCFB.FringeBenefitId, "7");
+            benefit.SetData(eCFB.BenefitName, "Health Plan");
+            benefit.SetData(eCFB.ContactPerson, "Andrew Fuller");
+            Assert.Equal("CFB\t7\t\tHealth Plan\t\t\t\t\t\t\tAndrew Fuller",
+                         Assembler.GenerateRecordFile(Assembler.eRecordType.CFB, benefit));
+        }
+
+        [Fact]
+        public void FormFieldLineStartsWithItsIdThenTheFormName()
+        {
+            FFDMap field = new FFDMap();
+            field.SetData(eFFD.FormName, "941");
+            field.SetData(eFFD.FieldName, "Line5a");
+            field.SetData(eFFD.ItemNumber, "1");
+            field.SetData(eFFD.FieldValue, "1250.00");
+            field.SetData(eFFD.State, "FE");
+            Assert.Equal("FFD\t941\tLine5a\t1\t1250.00\tFE",
+                         Assembler.GenerateRecordFile(Assembler.eRecordType.FFD, field));
+        }
     }
 }

@@ -27,7 +27,11 @@ namespace Sage.MINOVIO.AatrixIntegration
 			RMG,
 			RMS,
 			ROE,
-			T50
+			T50,
+			CFB,
+			EFB,
+			RDS,
+			RIS
 		}
 
 		public static string GenerateRecordFile(eRecordType recordType, AssemblerMap dataMap)
@@ -91,6 +95,14 @@ namespace Sage.MINOVIO.AatrixIntegration
 					return ROE.Definition();
 				case eRecordType.T50:
 					return T50.Definition();
+				case eRecordType.CFB:
+					return CFB.Definition();
+				case eRecordType.EFB:
+					return EFB.Definition();
+				case eRecordType.RDS:
+					return RDS.Definition();
+				case eRecordType.RIS:
+					return RIS.Definition();
 			}
 			return retValue;
 		}

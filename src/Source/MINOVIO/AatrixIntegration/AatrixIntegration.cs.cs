@@ -805,6 +805,7 @@ namespace Sage.MINOVIO.AatrixIntegration
             internal static string[] Definition()
             {
                 return new string[] {
+                    "FFD",
                     "FormName",
                     "FieldName",
                     "ItemNumber",

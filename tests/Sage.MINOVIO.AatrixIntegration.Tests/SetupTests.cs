@@ -8,23 +8,6 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
 {
     public class SetupTests
     {
-        /// <summary>Opens a company in the host stand-in whose data folder is a new temporary folder.</summary>
-        sealed class OpenCompany : IDisposable
-        {
-            public readonly TempFolder DataFolder = new TempFolder();
-
-            public OpenCompany()
-            {
-                Environment.SetEnvironmentVariable(CRESession.CompanyDataFolderSetting, DataFolder.Path);
-            }
-
-            public void Dispose()
-            {
-                Environment.SetEnvironmentVariable(CRESession.CompanyDataFolderSetting, null);
-                DataFolder.Dispose();
-            }
-        }
-
         /// <summary>Mono gives listed folders with '/', where the library joins with '\\'.</summary>
         static string Slashes(string path)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -65,6 +66,51 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
         public void Dispose()
         {
             Directory.Delete(Path, true);
+        }
+    }
+
+    /// <summary>
+    /// The lines that the Aatrix Forms stand-in logs after this is made.
+    /// </summary>
+    sealed class ViewerLog
+    {
+        readonly string _path = Path.Combine(Setup.pathToAatrixApp, "AatrixForms.log");
+        readonly int _start;
+
+        public ViewerLog()
+        {
+            _start = File.Exists(_path) ? File.ReadAllLines(_path).Length : 0;
+        }
+
+        /// <summary>Waits up to ten seconds for the viewer, started apart, to log a line that ends with the text.</summary>
+        public string[] WaitFor(string lineEnd)
+        {
+            for (int tries = 0; tries < 100 && !Lines().Any(line => line.EndsWith(lineEnd)); tries++)
+                System.Threading.Thread.Sleep(100);
+            return Lines();
+        }
+
+        public string[] Lines()
+        {
+            string[] all = File.Exists(_path) ? File.ReadAllLines(_path) : new string[0];
+            return all.Skip(_start).ToArray();
+        }
+    }
+
+    /// <summary>Opens a company in the host stand-in whose data folder is a new temporary folder.</summary>
+    sealed class OpenCompany : IDisposable
+    {
+        public readonly TempFolder DataFolder = new TempFolder();
+
+        public OpenCompany()
+        {
+            Environment.SetEnvironmentVariable(Sage.Data.CRE.CRESession.CompanyDataFolderSetting, DataFolder.Path);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable(Sage.Data.CRE.CRESession.CompanyDataFolderSetting, null);
+            DataFolder.Dispose();
         }
     }
 }

@@ -27,7 +27,9 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
 
                     Assert.Equal("Error Registering Aatrix", answer.Caption);
                     Assert.Equal("Aatrix Registration (RegisterUserEx, Northwind Traders, 12-3456789) - The company cannot be registered: " + Refused, answer.Text);
-                    Assert.Equal("Error [Aatrix Tasks] We are unable to register Aatrix - " + answer.Text + Environment.NewLine, log.ToString());
+                    // Mono's Windows Forms may write a line of its own beside the log's when it opens the display.
+                    Assert.Single(log.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None),
+                                  "Error [Aatrix Tasks] We are unable to register Aatrix - " + answer.Text);
                     Assert.False(Directory.Exists(company));
                 }
             }

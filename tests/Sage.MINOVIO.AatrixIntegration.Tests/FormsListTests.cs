@@ -21,8 +21,10 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
             AatrixForm i9 = federal[2];
             Assert.Equal(FormType.BlankForm, i9.FormType);
             Assert.Equal(ReportPeriod.None, i9.ReportingPeriod);
-            Assert.EndsWith("\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN.", i9.Description);
+            Assert.Equal("Employment eligibility verification.\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN.", i9.Description);
             Assert.Equal(FormType.Federal, federal[0].FormType);
+            // The reader keeps its forms as read: a second call gives the note once again.
+            Assert.Equal(i9.Description, reader.GetFederalPayrollForms()[2].Description);
 
             Assert.Equal(new[] { "CA_DE9" }, Names(reader.GetStatePayrollForms("CA")));
         }

@@ -159,18 +159,19 @@ namespace Sage.MINOVIO.AatrixIntegration
           {
             if (f.FormType != FormType.SalesTax)
             {
+              AatrixForm form = new AatrixForm(f);
               //If the form is one of these three blank tax forms, they will be allowed to print.
               //They won't really prompt for data anyway.
               if (f.FormName == "I-9_FORM" || f.FormName == "W-4_FORM" || f.FormName == "W-5_FORM")
               {
-                f.FormType = FormType.BlankForm;
-                f.ReportingPeriod = ReportPeriod.None;
+                form.FormType = FormType.BlankForm;
+                form.ReportingPeriod = ReportPeriod.None;
                 //Append a note to the description.
-                f.Description += "\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN.";
+                form.Description += "\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN.";
               }
 
               if (f.FormName != "ROE" && f.FormName != "T4_EMP_INSTRUCTIONS" && f.FormName != "T4_EMPLOYEE_FORM" && f.FormName != "T4_SUMMARY_FORM")
-                forms.Add(new AatrixForm(f));
+                forms.Add(form);
             }
           }
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using Sage.MINOVIO.AatrixIntegration.AUF_Records;
 using Xunit;
 
@@ -11,6 +13,17 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
         {
             VER ver = new VER();
             Assert.Equal("VER\t2.11\tNorthwind Systems\tNorthwind Payroll", ver.GetRecord(ver.GetAufVersion(), "Northwind Systems", "Northwind Payroll"));
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.StartsWith("VER\t2.11\t", ver.GetRecord(ver.GetAufVersion(), "Northwind Systems", "Northwind Payroll"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using Sage.MINOVIO.AatrixIntegration;
 
@@ -15,7 +16,7 @@ namespace Sage.MINOVIO.AatrixIntegration.AUF_Records
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.Append("VER\t");
-			sb.Append(aufVersion.ToString() + "\t");
+			sb.Append(aufVersion.ToString(CultureInfo.InvariantCulture) + "\t");
 			sb.Append(vendor + "\t");
 			sb.Append(program);
 			return sb.ToString();

@@ -19,7 +19,7 @@ namespace Sage.MINOVIO.AatrixIntegration
                     _originalDirectory = Directory.GetCurrentDirectory();
                     Directory.SetCurrentDirectory( AatrixAppDirectory );
                 }
-                LoadLibrary( AatrixAppDirectory + "\\Registration.dll" );
+                LoadLibrary( Path.GetFullPath( Path.Combine( AatrixAppDirectory, "Registration.dll" ) ) );
             }
             catch (Exception ex)
             {

@@ -98,6 +98,17 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
             Assert.NotEqual(directory, Directory.GetCurrentDirectory());
             aatrix.Dispose();
             Assert.Equal(directory, Directory.GetCurrentDirectory());
+
+            // Without a folder the library is the one in the working directory.
+            Directory.SetCurrentDirectory(Setup.pathToAatrixApp);
+            try
+            {
+                new Registration("").Dispose();
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(directory);
+            }
         }
     }
 }

@@ -119,7 +119,7 @@ namespace AatrixUtility
       }
       catch (Exception)
       {
-        return new DataTable().NewRow();
+        throw;
       }
     }
 
@@ -153,7 +153,7 @@ namespace AatrixUtility
       }
       catch (Exception)
       {
-        return new DataTable();
+        throw;
       }
     }
 
@@ -190,7 +190,7 @@ namespace AatrixUtility
       }
       catch (Exception)
       {
-        return new DataTable().NewRow();
+        throw;
       }
     }
 
@@ -224,7 +224,7 @@ namespace AatrixUtility
       }
       catch (Exception)
       {
-        return new DataTable();
+        throw;
       }
     }
 
@@ -261,7 +261,7 @@ namespace AatrixUtility
       }
       catch (Exception)
       {
-        return new DataTable().NewRow();
+        throw;
       }
     }
 
@@ -294,7 +294,7 @@ namespace AatrixUtility
       }
       catch (Exception)
       {
-        return new DataTable();
+        throw;
       }
     }
 
@@ -313,7 +313,7 @@ namespace AatrixUtility
       }
       catch (Exception)
       {
-        return new DataTable();
+        throw;
       }
     }
 

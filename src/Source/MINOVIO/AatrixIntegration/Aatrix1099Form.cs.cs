@@ -150,7 +150,7 @@ namespace Sage.MINOVIO.AatrixIntegration
             // F2683 : Equivalent of 'StringService::ValidateFEIN' in R4CNA/ COMMON
 
             bool success = false;
-            int letters = 0, digits = 0, dashes = 0;
+            int letters = 0, digits = 0, others = 0;
 
 
             foreach (char c in ein)
@@ -160,7 +160,7 @@ namespace Sage.MINOVIO.AatrixIntegration
                 else if (Char.IsLetter(c))
                     letters++;
                 else if (c != '-')
-                    dashes++;
+                    others++;
             }
 
             if (isForeignEntity == true)
@@ -172,7 +172,7 @@ namespace Sage.MINOVIO.AatrixIntegration
             }
             else if (isCanadaEIN == true)
             {
-                if (((digits + letters) == 15) && dashes == 0)
+                if (((digits + letters) == 15) && others == 0)
                 {
                 
                     if (Char.IsDigit(ein[0]) && Char.IsDigit(ein[1]) && Char.IsDigit(ein[2]) &&
@@ -195,7 +195,7 @@ namespace Sage.MINOVIO.AatrixIntegration
             }
             else
             {
-                if ((digits == 9) && letters == 0 && dashes == 0)
+                if ((digits == 9) && letters == 0 && others == 0)
                 {
                     success = true;
                 }

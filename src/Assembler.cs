@@ -36,7 +36,7 @@ namespace Sage.MINOVIO.AatrixIntegration
 
 		public static string GenerateRecordFile(eRecordType recordType, AssemblerMap dataMap)
 		{
-			string[] record = GetRecordDefiniton(recordType);
+			string[] record = GetRecordDefinition(recordType);
 			StringBuilder sb = new StringBuilder();
 			sb.Append(record[0] + "\t");
 			for (int i = 1; i < record.Length; i++)
@@ -48,9 +48,8 @@ namespace Sage.MINOVIO.AatrixIntegration
 			return temp.Substring(0, temp.Length - 1);
 		}
 
-		private static string[] GetRecordDefiniton(eRecordType recordType)
+		private static string[] GetRecordDefinition(eRecordType recordType)
 		{
-			string[] retValue = null;
 			switch (recordType)
 			{
 				case eRecordType.CMP:
@@ -104,7 +103,7 @@ namespace Sage.MINOVIO.AatrixIntegration
 				case eRecordType.RIS:
 					return RIS.Definition();
 			}
-			return retValue;
+			return null;
 		}
 	}
 }

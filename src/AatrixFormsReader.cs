@@ -30,7 +30,7 @@ namespace Sage.MINOVIO.AatrixIntegration
 
     public AatrixForm(string data)
     {
-      string[] values = data.Split(char.Parse("\t"));
+      string[] values = data.Split('\t');
 
       FormName = values[0];
       DisplayName = values[1];

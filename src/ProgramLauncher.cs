@@ -48,12 +48,7 @@ namespace Sage.MINOVIO.AatrixIntegration
 			Process p = new Process();
 			p.StartInfo.FileName = formsViewer;
 			p.StartInfo.Arguments = parameters.ToString();
-			bool retValue = p.Start();
-			if (retValue)
-			{
-				return true;
-			}
-			return false;
+			return p.Start();
 		}
 		
 		public eUpdateCheckResult CheckForUpdates()

@@ -101,21 +101,21 @@ namespace AatrixUtility
         fileDir.Create();
       }
 
-      // Retrieve the current UAF Version as a decimal
-      VER uafVersion = new VER();
-      decimal uafVersionVal = uafVersion.GetAufVersion();
+      // Retrieve the current AUF Version as a decimal
+      VER verRecord = new VER();
+      decimal aufVersion = verRecord.GetAufVersion();
 
       // Format our Version field using our Decimal value and our company Name
-      _VER = uafVersion.GetRecord(uafVersionVal, "Examplesoft", "Examplesoft Construction Suite");
+      _VER = verRecord.GetRecord(aufVersion, "Examplesoft", "Examplesoft Construction Suite");
 
       // Build the DAT record from the reporting year and dates
-      DAT _DAT_Block = new DAT(year, startDate, endDate);
+      DAT datRecord = new DAT(year, startDate, endDate);
 
-      if (quarter > 0) { _DAT_Block.SetQuarter(quarter); }//End If 
+      if (quarter > 0) { datRecord.SetQuarter(quarter); }//End If 
 
-      if (month > 0) { _DAT_Block.SetMonth(month); }//End If
+      if (month > 0) { datRecord.SetMonth(month); }//End If
 
-      _DAT = _DAT_Block.GetRecord();
+      _DAT = datRecord.GetRecord();
     }
 
     /// <summary>

@@ -40,8 +40,8 @@ namespace Sage.MINOVIO.AatrixIntegration
         /// </summary>
         private void Initialize()
         {
-            Sage.MINOVIO.AatrixIntegration.Setup.UpdateAatrixIfNecessary();
-            this.Text = Sage.MINOVIO.AatrixIntegration.Setup.TaskTitle;
+            Setup.UpdateAatrixIfNecessary();
+            this.Text = Setup.TaskTitle;
             this._historyButton1099ToolTip = new ToolTip();
             this._generateButton1099ToolTip = new ToolTip();
             // Load the Icon for the application that is using this object.
@@ -185,12 +185,12 @@ namespace Sage.MINOVIO.AatrixIntegration
                     }
                     else
                     {
-                        message = Sage.MINOVIO.AatrixIntegration.Properties.Resources.IDS_CANADA_FEIN;
+                        message = Properties.Resources.IDS_CANADA_FEIN;
                     }
                 }
                 else
                 {
-                    message = Sage.MINOVIO.AatrixIntegration.Properties.Resources.IDS_CANADA_FEIN;
+                    message = Properties.Resources.IDS_CANADA_FEIN;
                 }
             }
             else
@@ -201,7 +201,7 @@ namespace Sage.MINOVIO.AatrixIntegration
                 }
                 else
                 {
-                    message = Sage.MINOVIO.AatrixIntegration.Properties.Resources.IDS_US_FEIN;
+                    message = Properties.Resources.IDS_US_FEIN;
                 }
             }
     

@@ -30,28 +30,28 @@ namespace Sage.MINOVIO.AatrixIntegration
             //
             // Write the config file.  This will help us set user var's and what the operating mode is
             //
-            ConfigurationFile config = new ConfigurationFile( strGUIDFedIDFolderPath + "\\" + Setup.ConfigFile, Sage.MINOVIO.AatrixIntegration.Setup.TruncateToNineDigits(companyTaxId), mode);
+            ConfigurationFile config = new ConfigurationFile( strGUIDFedIDFolderPath + "\\" + Setup.ConfigFile, Setup.TruncateToNineDigits(companyTaxId), mode);
             config.HistoryFilter = historyFilter; //designates whether we really need to pass a filter at the  moment
             config.AatrixForm = formName;
-            config.DataFile = Sage.MINOVIO.AatrixIntegration.Setup.GetOutputFullFilePath(appName, strGUIDFedIDFolderPath);
+            config.DataFile = Setup.GetOutputFullFilePath(appName, strGUIDFedIDFolderPath);
             config.CompanyDirectory = strGUIDFedIDFolderPath;
             //
             // Write the config file
             //
             if (!config.WriteConfigurationFile())
             {
-                MessageBox.Show(Sage.MINOVIO.AatrixIntegration.Properties.Resources.ErrorUnableToCreateConfigFile, 
+                MessageBox.Show(Resources.ErrorUnableToCreateConfigFile, 
                                 Setup.TaskTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             //
             // Launch AatrixUILocal
             //
-            ProgramLauncher program = new ProgramLauncher(Sage.MINOVIO.AatrixIntegration.Setup.pathToAatrixApp, 
-                                                          Sage.MINOVIO.AatrixIntegration.Setup.VENDOR_CODE);
-            program.Key = Sage.MINOVIO.AatrixIntegration.Setup.Key;
+            ProgramLauncher program = new ProgramLauncher(Setup.pathToAatrixApp, 
+                                                          Setup.VENDOR_CODE);
+            program.Key = Setup.Key;
        
-            return program.LaunchFormsViewer(strGUIDFedIDFolderPath + "\\" + Sage.MINOVIO.AatrixIntegration.Setup.ConfigFile);
+            return program.LaunchFormsViewer(strGUIDFedIDFolderPath + "\\" + Setup.ConfigFile);
         }
       
 
@@ -129,7 +129,7 @@ namespace Sage.MINOVIO.AatrixIntegration
 
         public static void UpdateAatrixIfNecessary()
         {
-            if (Sage.MINOVIO.AatrixIntegration.Run.ValidateInternetConnection())
+            if (Run.ValidateInternetConnection())
             {
                 Run.DoUpdateIfNecessary();
             }
@@ -235,18 +235,18 @@ namespace Sage.MINOVIO.AatrixIntegration
                     string sPF = Environment.GetEnvironmentVariable("ProgramFiles");
                     string sWow6432 = Environment.GetEnvironmentVariable("ProgramFiles(x86)");
 
-                    if(Directory.Exists(sPF + Sage.MINOVIO.AatrixIntegration.Setup._relativePathToAatrixApp))
+                    if(Directory.Exists(sPF + _relativePathToAatrixApp))
                     {
-                        _pathToAatrixApp = sPF + Sage.MINOVIO.AatrixIntegration.Setup._relativePathToAatrixApp;
+                        _pathToAatrixApp = sPF + _relativePathToAatrixApp;
                     }
-                    else if(sWow6432 != null && Directory.Exists(sWow6432 + Sage.MINOVIO.AatrixIntegration.Setup._relativePathToAatrixApp))
+                    else if(sWow6432 != null && Directory.Exists(sWow6432 + _relativePathToAatrixApp))
                     {
-                        _pathToAatrixApp = sWow6432 + Sage.MINOVIO.AatrixIntegration.Setup._relativePathToAatrixApp;
+                        _pathToAatrixApp = sWow6432 + _relativePathToAatrixApp;
                     }
 
                     if (string.IsNullOrEmpty(_pathToAatrixApp))
                     {
-                        throw new Sage.MINOVIO.AatrixIntegration.AatrixErrorException(Sage.MINOVIO.AatrixIntegration.Properties.Resources.AatrixNotInstalled);
+                        throw new AatrixErrorException(Resources.AatrixNotInstalled);
                     }
                 }
 
@@ -264,7 +264,7 @@ namespace Sage.MINOVIO.AatrixIntegration
         /// <returns>Typically 'SageTaxDataFolder\Aatrix Forms\appName\WYS2'</returns>
         private static string GetFormDataFolderOutputDirectory(string appName, string applicationOrFormBeingProcessed)
         {
-            string outputDirectory = DataFolderPath + Sage.MINOVIO.AatrixIntegration.Setup.FormsFolderName;
+            string outputDirectory = DataFolderPath + FormsFolderName;
 
             if (null != applicationOrFormBeingProcessed && applicationOrFormBeingProcessed.Length > 0)
                 outputDirectory += "\\" + applicationOrFormBeingProcessed;
@@ -299,11 +299,11 @@ namespace Sage.MINOVIO.AatrixIntegration
             {
                 outputDirectory = outputDirectory + @"\" + System.Guid.NewGuid().ToString();
 
-                ConfigurationFile config = new ConfigurationFile(  outputDirectory + "\\" + Sage.MINOVIO.AatrixIntegration.Setup.ConfigFile, 
-                                                                   Sage.MINOVIO.AatrixIntegration.Setup.TruncateToNineDigits(CompanyFedID), 
+                ConfigurationFile config = new ConfigurationFile(  outputDirectory + "\\" + ConfigFile, 
+                                                                   TruncateToNineDigits(CompanyFedID), 
                                                                    eOperationMode.History);
 
-                config.DataFile         = Sage.MINOVIO.AatrixIntegration.Setup.GetOutputFullFilePath(appName, outputDirectory);
+                config.DataFile         = GetOutputFullFilePath(appName, outputDirectory);
                 config.CompanyDirectory = outputDirectory;
 
                 // Write the config file
@@ -397,7 +397,7 @@ namespace Sage.MINOVIO.AatrixIntegration
                             // make sure we have files there..
                             if (fedIDtoMatch.Length > 0 || filesIniDirectory == true)
                             {
-                                string configFilePath = path + "\\" + Sage.MINOVIO.AatrixIntegration.Setup.ConfigFile;
+                                string configFilePath = path + "\\" + ConfigFile;
 
                                 if (System.IO.File.Exists(configFilePath))
                                 {
@@ -410,12 +410,12 @@ namespace Sage.MINOVIO.AatrixIntegration
 
                                         string foundFedID = "";
 
-                                        if (aLine != "" && (aLine.StartsWith(Sage.MINOVIO.AatrixIntegration.Setup.CONFIG_INI_COMPANY_KEY) == true))
+                                        if (aLine != "" && (aLine.StartsWith(CONFIG_INI_COMPANY_KEY) == true))
                                         {
                                             foundKey = true;
 
-                                            int tagStart = aLine.LastIndexOf(Sage.MINOVIO.AatrixIntegration.Setup.CONFIG_INI_COMPANY_KEY);
-                                            foundFedID = aLine.Remove(tagStart, Sage.MINOVIO.AatrixIntegration.Setup.CONFIG_INI_COMPANY_KEY.Length);
+                                            int tagStart = aLine.LastIndexOf(CONFIG_INI_COMPANY_KEY);
+                                            foundFedID = aLine.Remove(tagStart, CONFIG_INI_COMPANY_KEY.Length);
 
                                             foundIt = fedIDtoMatch.Length > 0 && FedIDsMatch(fedIDtoMatch, foundFedID);
 
@@ -503,7 +503,7 @@ namespace Sage.MINOVIO.AatrixIntegration
                 }
                 catch 
                 {
-                    throw new Sage.MINOVIO.AatrixIntegration.AatrixErrorException(Sage.MINOVIO.AatrixIntegration.Properties.Resources.ErrorCompanyDataFolder);
+                    throw new AatrixErrorException(Resources.ErrorCompanyDataFolder);
                 }   
             }
         }

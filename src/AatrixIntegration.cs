@@ -370,7 +370,7 @@ namespace Sage.MINOVIO.AatrixIntegration
                         foreach (string path in paths)
                         {
                             // check "Drafts" and "Histories" (caution: if Aatrix changes those values names, this will break)
-                            bool filesIniDirectory = false;
+                            bool filesInDirectory = false;
                             string strDraftPath    = path + "\\Drafts";
                             string strHistoryPath  = path + "\\Histories";
                          
@@ -380,22 +380,22 @@ namespace Sage.MINOVIO.AatrixIntegration
                                  ArrayList cleanFileList = RemoveAEFFromFileList(fileArray);
                                 
                                  // we should only have 1 file to .aef file in this folder..
-                                 filesIniDirectory = cleanFileList.Count >= 1;
+                                 filesInDirectory = cleanFileList.Count >= 1;
                             }
 
                             // don't forget to check histories
-                            if (filesIniDirectory == false && Directory.Exists(strHistoryPath) == true)
+                            if (filesInDirectory == false && Directory.Exists(strHistoryPath) == true)
                             {
                                  string[] fileArray = Directory.GetFiles(strHistoryPath);
                                  ArrayList cleanFileList = RemoveAEFFromFileList(fileArray);
                                 
                                  // we should only have 1 file to .aef file in this folder..
-                                 filesIniDirectory = cleanFileList.Count >= 1;
+                                 filesInDirectory = cleanFileList.Count >= 1;
                             }
 
 
                             // make sure we have files there..
-                            if (fedIDtoMatch.Length > 0 || filesIniDirectory == true)
+                            if (fedIDtoMatch.Length > 0 || filesInDirectory == true)
                             {
                                 string configFilePath = path + "\\" + ConfigFile;
 
@@ -550,26 +550,23 @@ namespace Sage.MINOVIO.AatrixIntegration
         public static string RemoveBadChars(string ein, bool foreign)
         {
             string truncated = "";
-            char   unChar    = '\x0000';
             bool   goodChar  = false;
             foreach (char c in ein)
             {
-                unChar = c;
-
                 goodChar = false;
 
-                if (unChar >= 0x30 && unChar <= 0x39 || unChar == '-')
+                if (c >= 0x30 && c <= 0x39 || c == '-')
                 {
                     goodChar = true;
                 }
-                else if (foreign && (unChar >= 'A' && unChar <= 'Z' || unChar >= 'a' && unChar <= 'z'))
+                else if (foreign && (c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z'))
                 {
                     goodChar = true;
                 }
 
                 if (goodChar == true)
                 {
-                    truncated += unChar;
+                    truncated += c;
                 }
             }
 
@@ -579,10 +576,8 @@ namespace Sage.MINOVIO.AatrixIntegration
         public static string MakeStringSafeForSQL(string inputString)
         {
             string outputString="";
-            char c;
-            foreach (char c_loopVariable in inputString)
+            foreach (char c in inputString)
             {
-                c = c_loopVariable;
                 if (c == '\'')
                 {
                     outputString += "''";

@@ -85,14 +85,13 @@ namespace Sage.MINOVIO.AatrixIntegration
 		private void ValidateCompanyID(string companyID)
 		{
 			int id = 0;
-			string temp = string.Empty;
-			temp = companyID.Replace("-", "");
-			if (temp.Length != 9)
+			string idWithoutDashes = companyID.Replace("-", "");
+			if (idWithoutDashes.Length != 9)
 			{
 				throw new ArgumentOutOfRangeException("Federal Employer ID",
 				                                      "The federal employer ID must contain nine digits.");
 			}
-			bool isNumeric = int.TryParse(temp, out id);
+			bool isNumeric = int.TryParse(idWithoutDashes, out id);
 			if (!isNumeric)
 			{
 				throw new ArgumentOutOfRangeException("Federal Employer ID",

@@ -14,6 +14,7 @@ namespace Sage.MINOVIO.AatrixIntegration
 		
 		public AatrixUniversalFile(string filePath, string cryptoKey)
 		{
+			FileStream aefAppendStream = null;
 			try
 			{
 				string cryptoFile = Path.ChangeExtension(filePath, ".aef");
@@ -30,10 +31,10 @@ namespace Sage.MINOVIO.AatrixIntegration
 				clearWriter.Write("Northwind Ledger                ");
 				clearWriter.Close();
 				
-				FileStream aefAppendStream = new FileStream(cryptoFile, 
-				                                            FileMode.Append, 
-				                                            FileAccess.Write, 
-				                                            FileShare.None);
+				aefAppendStream = new FileStream(cryptoFile, 
+				                                 FileMode.Append, 
+				                                 FileAccess.Write, 
+				                                 FileShare.None);
 				
 				RijndaelManaged managedCrypto = new RijndaelManaged();
 		        managedCrypto.BlockSize = 128;
@@ -59,6 +60,10 @@ namespace Sage.MINOVIO.AatrixIntegration
 			} 
 			catch (Exception err)
 			{
+				if (aefAppendStream != null)
+				{
+					aefAppendStream.Close();
+				}
 				cryptoWriter = null;
 				readableWriter = null;
 				MessageBox.Show("Could not create the Aatrix data file. \n" + err.Message, 

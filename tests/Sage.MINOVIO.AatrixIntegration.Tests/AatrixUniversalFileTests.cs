@@ -87,6 +87,10 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
                 Assert.Equal(1, answer.Count);
                 Assert.StartsWith("Could not create the Aatrix data file. \n", answer.Text);
                 Assert.Equal(128, new FileInfo(path).Length);
+
+                WriteSample(new AatrixUniversalFile(path, DataFileKey));
+                Assert.Equal(1, answer.Count);
+                Assert.True(new FileInfo(path).Length > 128);
             }
         }
     }

@@ -511,16 +511,16 @@ namespace Sage.MINOVIO.AatrixIntegration
 
         /// <summary>
         /// A class that sets the mouse pointer to an Hour Glass while this class is around.
-        /// When the class is destroyed it will put the Mouse pointer back to an arrow
+        /// When the class is disposed it will put the Mouse pointer back to an arrow
         /// Used to reset a busy cursor
         /// </summary>
-        public class WaitCursor
+        public class WaitCursor : IDisposable
         {
             public WaitCursor()
             {
                 Cursor.Current = Cursors.WaitCursor;
             }
-            ~WaitCursor()
+            public void Dispose()
             {
                 Cursor.Current = Cursors.Arrow;
             }

@@ -87,6 +87,16 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
         }
 
         [Fact]
+        public void WaitCursorShowsTheBusyCursorUntilDisposed()
+        {
+            using (new Setup.WaitCursor())
+            {
+                Assert.Same(System.Windows.Forms.Cursors.WaitCursor, System.Windows.Forms.Cursor.Current);
+            }
+            Assert.Same(System.Windows.Forms.Cursors.Arrow, System.Windows.Forms.Cursor.Current);
+        }
+
+        [Fact]
         public void LogMessageReachesTheHostLog()
         {
             TextWriter error = Console.Error;

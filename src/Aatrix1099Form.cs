@@ -122,6 +122,8 @@ namespace Sage.MINOVIO.AatrixIntegration
                     _icon.Dispose();
                     _icon = null;
                 }
+                _historyButton1099ToolTip.Dispose();
+                _generateButton1099ToolTip.Dispose();
             }
             if (_hIcon != IntPtr.Zero)
             {

@@ -56,6 +56,8 @@ namespace Sage.MINOVIO.AatrixIntegration.Tests
                 Assert.Equal("Open the 1099 history", ToolTipOf(form, "_historyButton1099ToolTip", form.History));
                 Assert.Equal("Generate the 1099 data file", ToolTipOf(form, "_generateButton1099ToolTip", form.Generate));
             }
+            Assert.Equal("", ToolTipOf(form, "_historyButton1099ToolTip", form.History));
+            Assert.Equal("", ToolTipOf(form, "_generateButton1099ToolTip", form.Generate));
 
             using (new MessageBoxAnswer("No"))
             {
